@@ -9,7 +9,7 @@ namespace firmware_version
         {
             // Path is relative to the working directory, so the step must run from a folder whose
             // parent holds the firmware tree.
-            string[] lines = File.ReadAllLines(@"..\firmware\inc\version.h");
+            string[] lines = File.ReadAllLines(@"../firmware/inc/version.h");
             int currentDateIndex = 0;
 
             foreach (var line in lines)
@@ -28,7 +28,7 @@ namespace firmware_version
                 }
             }
 
-            File.WriteAllLines(@"..\firmware\inc\version.h", lines);
+            File.WriteAllLines(@"../firmware/inc/version.h", lines);
         }
     }
 }
