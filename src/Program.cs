@@ -10,21 +10,21 @@ namespace firmware_version
             // Path is relative to the working directory, so the step must run from a folder whose
             // parent holds the firmware tree.
             string[] lines = File.ReadAllLines(@"../firmware/inc/version.h");
-            int currentDateIndex = 0;
+            int lineNumber = 0;
 
             foreach (var line in lines)
             {
-                currentDateIndex++;
+                lineNumber++;
 
                 if (line.Contains("$BUILD_COUNT"))
                 {
-                    string[] currentDate = line.Split( new[] { ',' });
-                    int nextNum = 1 + int.Parse(currentDate[1]);
+                    string[] counterFields = line.Split( new[] { ',' });
+                    int nextNum = 1 + int.Parse(counterFields[1]);
 
-                    lines[currentDateIndex - 1] = "$BUILD_COUNT," + nextNum.ToString();
+                    lines[lineNumber - 1] = "$BUILD_COUNT," + nextNum.ToString();
                     // Assumes the define sits three lines below the counter line; a different
                     // layout overwrites the wrong line or throws past the end.
-                    lines[currentDateIndex + 2] = "#define FW_BUILD_NUM (" + nextNum.ToString() + "U)";
+                    lines[lineNumber + 2] = "#define FW_BUILD_NUM (" + nextNum.ToString() + "U)";
                 }
             }
 
